@@ -9,37 +9,6 @@ namespace PrimaryInterOp.UserMode {
     }
     
     /// <summary>
-    /// Handler types for the control's notifications, one per source method. Each signature has to
-    /// match the matching _DUserModeEvents method, because the sink helper passes its arguments
-    /// straight through.
-    /// </summary>
-    public delegate void _DUserModeEvents_NewUserModeEventHandler(short NewUserMode);
-    
-    public delegate void _DUserModeEvents_ParaKeyEnableEventHandler(short Index, bool Enable);
-    
-    public delegate void _DUserModeEvents_ParaKeyValueEventHandler(short Index, string Value);
-    
-    public delegate void _DUserModeEvents_ParaKeyTextEventHandler(short Index, string Value);
-    
-    public delegate void _DUserModeEvents_ParaKeysEventHandler(bool Enable);
-    
-    public delegate void _DUserModeEvents_SoftKeyBtnEventHandler(short Index, string Title, short Icon, string SubTitle);
-    
-    public delegate void _DUserModeEvents_SoftKeyBarEventHandler(string Title);
-    
-    public delegate void _DUserModeEvents_NewWidthEventHandler(short NewWidth);
-    
-    public delegate void _DUserModeEvents_CloseEventHandler();
-    
-    public delegate void _DUserModeEvents_CheckModulProcEventHandler(short ModulID, bool Check);
-    
-    public delegate void _DUserModeEvents_EnableModulProcEventHandler(short nModulID, bool bEnable);
-    
-    public delegate void _DUserModeEvents_InitOKEventHandler(bool Init);
-    
-    public delegate void _DUserModeEvents_HelpEventHandler(string TopicFile, string Topic);
-    
-    /// <summary>
     /// One instance is advised on the connection point for each added handler, and it carries
     /// exactly one non-null delegate. Its other callback methods then do nothing when the control
     /// fires notifications this subscriber did not ask for. ClassInterfaceType.None keeps the
@@ -973,5 +942,44 @@ namespace PrimaryInterOp.UserMode {
                     [System.Runtime.InteropServices.InAttribute()] short nPara, 
                     [System.Runtime.InteropServices.InAttribute()] bool bPlus, 
                     [System.Runtime.InteropServices.InAttribute()] short nStep);
+        
+        [method: System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event _DUserModeEvents_HelpEventHandler Help;
+        
+        [method: System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event _DUserModeEvents_InitOKEventHandler InitOK;
+        
+        [method: System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event _DUserModeEvents_EnableModulProcEventHandler EnableModulProc;
+        
+        [method: System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event _DUserModeEvents_CheckModulProcEventHandler CheckModulProc;
+        
+        [method: System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event _DUserModeEvents_CloseEventHandler Close;
+        
+        [method: System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event _DUserModeEvents_NewWidthEventHandler NewWidth;
+        
+        [method: System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event _DUserModeEvents_SoftKeyBarEventHandler SoftKeyBar;
+        
+        [method: System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event _DUserModeEvents_SoftKeyBtnEventHandler SoftKeyBtn;
+        
+        [method: System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event _DUserModeEvents_ParaKeysEventHandler ParaKeys;
+        
+        [method: System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event _DUserModeEvents_ParaKeyTextEventHandler ParaKeyText;
+        
+        [method: System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event _DUserModeEvents_ParaKeyValueEventHandler ParaKeyValue;
+        
+        [method: System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event _DUserModeEvents_ParaKeyEnableEventHandler ParaKeyEnable;
+        
+        [method: System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.InternalCall)]
+        public virtual extern event _DUserModeEvents_NewUserModeEventHandler NewUserMode;
     }
 }

@@ -3,6 +3,7 @@ namespace PrimaryInterOp.UserMode
     using System;
     using System.Runtime.CompilerServices;
     using System.Runtime.InteropServices;
+    using System.Threading;
 
     /// <summary>
     /// Dispatch-only interface: every call goes through IDispatch::Invoke by DispId, so the DispId
@@ -84,6 +85,29 @@ namespace PrimaryInterOp.UserMode
     }
 
     /// <summary>
+    /// Managed view of the control's notifications: one event per _DUserModeEvents method. The
+    /// ComEventInterface attribute names the provider that the runtime creates for a control object
+    /// to connect handlers to its connection point.
+    /// </summary>
+    [ComEventInterface(typeof(_DUserModeEvents), typeof(_DUserModeEvents_EventProvider)), ComVisible(false)]
+    public interface _DUserModeEvents_Event
+    {
+        event _DUserModeEvents_HelpEventHandler Help;
+        event _DUserModeEvents_InitOKEventHandler InitOK;
+        event _DUserModeEvents_EnableModulProcEventHandler EnableModulProc;
+        event _DUserModeEvents_CheckModulProcEventHandler CheckModulProc;
+        event _DUserModeEvents_CloseEventHandler Close;
+        event _DUserModeEvents_NewWidthEventHandler NewWidth;
+        event _DUserModeEvents_SoftKeyBarEventHandler SoftKeyBar;
+        event _DUserModeEvents_SoftKeyBtnEventHandler SoftKeyBtn;
+        event _DUserModeEvents_ParaKeysEventHandler ParaKeys;
+        event _DUserModeEvents_ParaKeyTextEventHandler ParaKeyText;
+        event _DUserModeEvents_ParaKeyValueEventHandler ParaKeyValue;
+        event _DUserModeEvents_ParaKeyEnableEventHandler ParaKeyEnable;
+        event _DUserModeEvents_NewUserModeEventHandler NewUserMode;
+    }
+
+    /// <summary>
     /// These delegates are marked ComVisible(false) because they exist only for managed event
     /// wiring. Each signature must keep the parameter order and marshalling of the matching
     /// _DUserModeEvents method.
@@ -126,4 +150,112 @@ namespace PrimaryInterOp.UserMode
 
     [ComVisible(false)]
     public delegate void _DUserModeEvents_SoftKeyBtnEventHandler(short nBtn, [MarshalAs(UnmanagedType.BStr)] string strBtn, short nProcID, [MarshalAs(UnmanagedType.BStr)] string strParaList);
+
+    internal sealed partial class _DUserModeEvents_EventProvider
+    {
+        event _DUserModeEvents_HelpEventHandler _DUserModeEvents_Event.Help
+        {
+            add { this.add_Help(value); }
+            remove { this.remove_Help(value); }
+        }
+
+        event _DUserModeEvents_InitOKEventHandler _DUserModeEvents_Event.InitOK
+        {
+            add { this.add_InitOK(value); }
+            remove { this.remove_InitOK(value); }
+        }
+
+        event _DUserModeEvents_EnableModulProcEventHandler _DUserModeEvents_Event.EnableModulProc
+        {
+            add { this.add_EnableModulProc(value); }
+            remove { this.remove_EnableModulProc(value); }
+        }
+
+        event _DUserModeEvents_CheckModulProcEventHandler _DUserModeEvents_Event.CheckModulProc
+        {
+            add { this.add_CheckModulProc(value); }
+            remove { this.remove_CheckModulProc(value); }
+        }
+
+        event _DUserModeEvents_CloseEventHandler _DUserModeEvents_Event.Close
+        {
+            add { this.add_Close(value); }
+            remove { this.remove_Close(value); }
+        }
+
+        event _DUserModeEvents_NewWidthEventHandler _DUserModeEvents_Event.NewWidth
+        {
+            add { this.add_NewWidth(value); }
+            remove { this.remove_NewWidth(value); }
+        }
+
+        event _DUserModeEvents_SoftKeyBarEventHandler _DUserModeEvents_Event.SoftKeyBar
+        {
+            add { this.add_SoftKeyBar(value); }
+            remove { this.remove_SoftKeyBar(value); }
+        }
+
+        event _DUserModeEvents_SoftKeyBtnEventHandler _DUserModeEvents_Event.SoftKeyBtn
+        {
+            add { this.add_SoftKeyBtn(value); }
+            remove { this.remove_SoftKeyBtn(value); }
+        }
+
+        event _DUserModeEvents_ParaKeysEventHandler _DUserModeEvents_Event.ParaKeys
+        {
+            add { this.add_ParaKeys(value); }
+            remove { this.remove_ParaKeys(value); }
+        }
+
+        event _DUserModeEvents_ParaKeyTextEventHandler _DUserModeEvents_Event.ParaKeyText
+        {
+            add { this.add_ParaKeyText(value); }
+            remove { this.remove_ParaKeyText(value); }
+        }
+
+        event _DUserModeEvents_ParaKeyValueEventHandler _DUserModeEvents_Event.ParaKeyValue
+        {
+            add { this.add_ParaKeyValue(value); }
+            remove { this.remove_ParaKeyValue(value); }
+        }
+
+        event _DUserModeEvents_ParaKeyEnableEventHandler _DUserModeEvents_Event.ParaKeyEnable
+        {
+            add { this.add_ParaKeyEnable(value); }
+            remove { this.remove_ParaKeyEnable(value); }
+        }
+
+        event _DUserModeEvents_NewUserModeEventHandler _DUserModeEvents_Event.NewUserMode
+        {
+            add { this.add_NewUserMode(value); }
+            remove { this.remove_NewUserMode(value); }
+        }
+
+        /// <summary>
+        /// Unadvises every helper still listed and drops the connection point and the list, as the
+        /// last remove_ does. Without a connection there is nothing to release.
+        /// </summary>
+        public void Finalize()
+        {
+            Monitor.Enter(this);
+            try
+            {
+                if (m_ConnectionPoint != null)
+                {
+                    int count = m_aEventSinkHelpers.Count;
+                    for (int i = 0; i < count; i++)
+                    {
+                        _DUserModeEvents_SinkHelper helper = (_DUserModeEvents_SinkHelper)m_aEventSinkHelpers[i];
+                        m_ConnectionPoint.Unadvise(helper.m_dwCookie);
+                    }
+                    m_ConnectionPoint = null;
+                    m_aEventSinkHelpers = null;
+                }
+            }
+            finally
+            {
+                Monitor.Exit(this);
+            }
+        }
+    }
 }
