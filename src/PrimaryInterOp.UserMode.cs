@@ -255,8 +255,9 @@ namespace PrimaryInterOp.UserMode {
             System.Threading.Monitor.Enter(this);
             try {
                 // The count is read before removing. The loop breaks straight after RemoveAt, so
-                // the shifted indices are never read.
-                int len = this.m_aEventSinkHelpers.Count;
+                // the shifted indices are never read. With no list (before the first add or after
+                // the last remove) the count is 0 and nothing changes.
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count);
                 for (int i = 0; (i < len); i = (i + 1)) {
                     PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper tmp = ((PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
                     if (((tmp.m_NewUserModeDelegate != null) 
@@ -312,7 +313,7 @@ namespace PrimaryInterOp.UserMode {
         public void remove_ParaKeyEnable(_DUserModeEvents_ParaKeyEnableEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int len = this.m_aEventSinkHelpers.Count;
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count);
                 for (int i = 0; (i < len); i = (i + 1)) {
                     PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper tmp = ((PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
                     if (((tmp.m_ParaKeyEnableDelegate != null) 
@@ -360,7 +361,7 @@ namespace PrimaryInterOp.UserMode {
         public void remove_ParaKeyValue(_DUserModeEvents_ParaKeyValueEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int len = this.m_aEventSinkHelpers.Count;
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count);
                 for (int i = 0; (i < len); i = (i + 1)) {
                     PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper tmp = ((PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
                     if (((tmp.m_ParaKeyValueDelegate != null) 
@@ -408,7 +409,7 @@ namespace PrimaryInterOp.UserMode {
         public void remove_ParaKeyText(_DUserModeEvents_ParaKeyTextEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int len = this.m_aEventSinkHelpers.Count;
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count);
                 for (int i = 0; (i < len); i = (i + 1)) {
                     PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper tmp = ((PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
                     if (((tmp.m_ParaKeyTextDelegate != null) 
@@ -456,7 +457,7 @@ namespace PrimaryInterOp.UserMode {
         public void remove_ParaKeys(_DUserModeEvents_ParaKeysEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int len = this.m_aEventSinkHelpers.Count;
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count);
                 for (int i = 0; (i < len); i = (i + 1)) {
                     PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper tmp = ((PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
                     if (((tmp.m_ParaKeysDelegate != null) 
@@ -504,7 +505,7 @@ namespace PrimaryInterOp.UserMode {
         public void remove_SoftKeyBtn(_DUserModeEvents_SoftKeyBtnEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int len = this.m_aEventSinkHelpers.Count;
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count);
                 for (int i = 0; (i < len); i = (i + 1)) {
                     PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper tmp = ((PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
                     if (((tmp.m_SoftKeyBtnDelegate != null) 
@@ -552,7 +553,7 @@ namespace PrimaryInterOp.UserMode {
         public void remove_SoftKeyBar(_DUserModeEvents_SoftKeyBarEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int len = this.m_aEventSinkHelpers.Count;
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count);
                 for (int i = 0; (i < len); i = (i + 1)) {
                     PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper tmp = ((PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
                     if (((tmp.m_SoftKeyBarDelegate != null) 
@@ -600,7 +601,7 @@ namespace PrimaryInterOp.UserMode {
         public void remove_NewWidth(_DUserModeEvents_NewWidthEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int len = this.m_aEventSinkHelpers.Count;
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count);
                 for (int i = 0; (i < len); i = (i + 1)) {
                     PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper tmp = ((PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
                     if (((tmp.m_NewWidthDelegate != null) 
@@ -648,7 +649,7 @@ namespace PrimaryInterOp.UserMode {
         public void remove_Close(_DUserModeEvents_CloseEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int len = this.m_aEventSinkHelpers.Count;
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count);
                 for (int i = 0; (i < len); i = (i + 1)) {
                     PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper tmp = ((PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
                     if (((tmp.m_CloseDelegate != null) 
@@ -696,7 +697,7 @@ namespace PrimaryInterOp.UserMode {
         public void remove_CheckModulProc(_DUserModeEvents_CheckModulProcEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int len = this.m_aEventSinkHelpers.Count;
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count);
                 for (int i = 0; (i < len); i = (i + 1)) {
                     PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper tmp = ((PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
                     if (((tmp.m_CheckModulProcDelegate != null) 
@@ -744,7 +745,7 @@ namespace PrimaryInterOp.UserMode {
         public void remove_EnableModulProc(_DUserModeEvents_EnableModulProcEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int len = this.m_aEventSinkHelpers.Count;
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count);
                 for (int i = 0; (i < len); i = (i + 1)) {
                     PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper tmp = ((PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
                     if (((tmp.m_EnableModulProcDelegate != null) 
@@ -792,7 +793,7 @@ namespace PrimaryInterOp.UserMode {
         public void remove_InitOK(_DUserModeEvents_InitOKEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int len = this.m_aEventSinkHelpers.Count;
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count);
                 for (int i = 0; (i < len); i = (i + 1)) {
                     PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper tmp = ((PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
                     if (((tmp.m_InitOKDelegate != null) 
@@ -840,7 +841,7 @@ namespace PrimaryInterOp.UserMode {
         public void remove_Help(_DUserModeEvents_HelpEventHandler handler) {
             System.Threading.Monitor.Enter(this);
             try {
-                int len = this.m_aEventSinkHelpers.Count;
+                int len = ((this.m_aEventSinkHelpers == null) ? 0 : this.m_aEventSinkHelpers.Count);
                 for (int i = 0; (i < len); i = (i + 1)) {
                     PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper tmp = ((PrimaryInterOp.UserMode._DUserModeEvents_SinkHelper)(this.m_aEventSinkHelpers[i]));
                     if (((tmp.m_HelpDelegate != null) 

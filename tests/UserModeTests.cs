@@ -88,6 +88,7 @@ public class UserModeTests
 
         events.InitOK -= second;
         Assert.Equal(0, SinksReached());
+        events.InitOK -= second;
 
         events.InitOK += first;
         control.InitOCX();
