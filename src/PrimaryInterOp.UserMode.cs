@@ -206,7 +206,7 @@ namespace PrimaryInterOp.UserMode {
             // interface. In that case neither field is assigned, and the calling add_ leaves the
             // state as it was.
             this.m_ConnectionPointContainer.FindConnectionPoint(ref tmpGuid, out tmp);
-            this.m_ConnectionPoint = ((System.Runtime.InteropServices.UCOMIConnectionPoint)(tmp));
+            this.m_ConnectionPoint = tmp;
             // A fresh list is created each time. Any previous list was already set to null
             // together with the connection point when the last subscriber left.
             this.m_aEventSinkHelpers = new System.Collections.ArrayList();
