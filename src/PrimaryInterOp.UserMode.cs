@@ -887,8 +887,8 @@ namespace PrimaryInterOp.UserMode {
     [System.Runtime.InteropServices.ComImport()]
     [System.Runtime.InteropServices.GuidAttribute("904B08C3-87E9-11CF-918D-0020AF3C12CE")]
     [System.Runtime.InteropServices.ComSourceInterfacesAttribute("PrimaryInterOp.UserMode._DUserModeEvents\0\0")]
-    [System.Runtime.InteropServices.ClassInterfaceAttribute(((short)(0)))]
-    [System.Runtime.InteropServices.TypeLibTypeAttribute(((short)(34)))]
+    [System.Runtime.InteropServices.ClassInterfaceAttribute(System.Runtime.InteropServices.ClassInterfaceType.None)]
+    [System.Runtime.InteropServices.TypeLibTypeAttribute(System.Runtime.InteropServices.TypeLibTypeFlags.FCanCreate | System.Runtime.InteropServices.TypeLibTypeFlags.FControl)]
     public class UserModeClass : _DUserMode, UserMode, _DUserModeEvents_Event {
         
         /// <summary>
