@@ -58,51 +58,51 @@ namespace PrimaryInterOp.UserMode {
         /// event, or one whose delegate is not assigned yet, ignores the call instead of throwing
         /// into the control.
         /// </summary>
-        public void NewUserMode(short a) {
+        public void NewUserMode(short nUserMode) {
             if ((this.m_NewUserModeDelegate != null)) {
-                this.m_NewUserModeDelegate(a);
+                this.m_NewUserModeDelegate(nUserMode);
             }
         }
         
-        public void ParaKeyEnable(short a, bool b) {
+        public void ParaKeyEnable(short nIndex, bool bEnable) {
             if ((this.m_ParaKeyEnableDelegate != null)) {
-                this.m_ParaKeyEnableDelegate(a, b);
+                this.m_ParaKeyEnableDelegate(nIndex, bEnable);
             }
         }
         
-        public void ParaKeyValue(short a, string b) {
+        public void ParaKeyValue(short nIndex, string strValue) {
             if ((this.m_ParaKeyValueDelegate != null)) {
-                this.m_ParaKeyValueDelegate(a, b);
+                this.m_ParaKeyValueDelegate(nIndex, strValue);
             }
         }
         
-        public void ParaKeyText(short a, string b) {
+        public void ParaKeyText(short nIndex, string strText) {
             if ((this.m_ParaKeyTextDelegate != null)) {
-                this.m_ParaKeyTextDelegate(a, b);
+                this.m_ParaKeyTextDelegate(nIndex, strText);
             }
         }
         
-        public void ParaKeys(bool a) {
+        public void ParaKeys(bool bShow) {
             if ((this.m_ParaKeysDelegate != null)) {
-                this.m_ParaKeysDelegate(a);
+                this.m_ParaKeysDelegate(bShow);
             }
         }
         
-        public void SoftKeyBtn(short a, string b, short c, string d) {
+        public void SoftKeyBtn(short nBtn, string strBtn, short nProcID, string strParaList) {
             if ((this.m_SoftKeyBtnDelegate != null)) {
-                this.m_SoftKeyBtnDelegate(a, b, c, d);
+                this.m_SoftKeyBtnDelegate(nBtn, strBtn, nProcID, strParaList);
             }
         }
         
-        public void SoftKeyBar(string a) {
+        public void SoftKeyBar(string strSFKB) {
             if ((this.m_SoftKeyBarDelegate != null)) {
-                this.m_SoftKeyBarDelegate(a);
+                this.m_SoftKeyBarDelegate(strSFKB);
             }
         }
         
-        public void NewWidth(short a) {
+        public void NewWidth(short nNewWidth) {
             if ((this.m_NewWidthDelegate != null)) {
-                this.m_NewWidthDelegate(a);
+                this.m_NewWidthDelegate(nNewWidth);
             }
         }
         
@@ -112,27 +112,27 @@ namespace PrimaryInterOp.UserMode {
             }
         }
         
-        public void CheckModulProc(short a, bool b) {
+        public void CheckModulProc(short nProcID, bool bCheck) {
             if ((this.m_CheckModulProcDelegate != null)) {
-                this.m_CheckModulProcDelegate(a, b);
+                this.m_CheckModulProcDelegate(nProcID, bCheck);
             }
         }
         
-        public void EnableModulProc(short a, bool b) {
+        public void EnableModulProc(short nProcID, bool bEnable) {
             if ((this.m_EnableModulProcDelegate != null)) {
-                this.m_EnableModulProcDelegate(a, b);
+                this.m_EnableModulProcDelegate(nProcID, bEnable);
             }
         }
         
-        public void InitOK(bool a) {
+        public void InitOK(bool bOK) {
             if ((this.m_InitOKDelegate != null)) {
-                this.m_InitOKDelegate(a);
+                this.m_InitOKDelegate(bOK);
             }
         }
         
-        public void Help(string a, string b) {
+        public void Help(string strModule, string strKey) {
             if ((this.m_HelpDelegate != null)) {
-                this.m_HelpDelegate(a, b);
+                this.m_HelpDelegate(strModule, strKey);
             }
         }
         
